@@ -265,7 +265,7 @@ public class Game : MonoBehaviour
 			
 			
 			tm.text = "YOU DIED" + "\nscore: " + score + "\nhighscore: " + 
-				highscore + "\nPress R to restrt";
+				highscore + "\nPress R to restart";
 			tm.gameObject.active = true;
 			source.PlayOneShot(snddead);
 		}

@@ -141,13 +141,13 @@ public struct Triple
 	}
 	
 	/// <summary>
-	/// Componentwise product with the unit vector, so a negative direction negates: (3,4,5) onto
-	/// West gives (-3,0,0).
+	/// The part along the direction's axis, the same for both signs: (3,4,5) onto West gives
+	/// (3,0,0).
 	/// </summary>
 	public Triple ProjectOnto(Direction dir)
 	{
 		Triple v = dir.ToTriple();
-		return new Triple(x*v.x,y*v.y,z*v.z);
+		return new Triple(x*v.x*v.x,y*v.y*v.y,z*v.z*v.z);
 	}
 	
 	public Triple OrthoComponentTo(Direction dir)
