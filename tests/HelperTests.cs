@@ -6,11 +6,6 @@ using Direction = Triple.Direction;
 
 public class HelperTests
 {
-	static void Near(Vector3 expected, Vector3 actual)
-	{
-		Assert.True(Vector3.Distance(expected, actual) < 1e-4f, expected + " != " + actual);
-	}
-	
 	[Fact]
 	public void TripleGridArithmetic()
 	{
@@ -109,7 +104,7 @@ public class HelperTests
 		Assert.Equal(0, Vector3.Dot(n.x, v), 4);
 		Assert.Equal(0, Vector3.Dot(n.y, v), 4);
 		Assert.Equal(0, Vector3.Dot(n.x, n.y), 4);
-		Near(new Vector3(), new Vector3().GetNormalVectors().x);
+		Assert.Equal(0, new Vector3().GetNormalVectors().x.magnitude, 4);
 		
 		Vector3 p0 = new Vector3(0, 0, 0), p1 = new Vector3(2, 0, 0);
 		Assert.Equal(Mathf.Sqrt(2), MyExtensions.PointSegmentDistance(new Vector3(-1, 1, 0), p0, p1), 4);
