@@ -178,7 +178,8 @@ public class Game : MonoBehaviour
 		
 		this.SetPlayerPos();
 		this.UpdateTail();
-		source.PlayOneShot(sndtick);
+		if(!dead)
+			source.PlayOneShot(sndtick);
 	}
 	
 	void UpdateTail()
@@ -223,6 +224,10 @@ public class Game : MonoBehaviour
 	
 	void CheckDeath()
 	{
+		// A death is handled once, though SetPlayerPos and UpdateTail both check on a tick.
+		if(dead)
+			return;
+		
 		// Runs to beamobs.Count, which stays below beamposes.Count, so the newest entry is never
 		// tested against the head.
 		for(int i = 0; i < this.beamobs.Count; i++)
