@@ -22,7 +22,7 @@ public class Game : MonoBehaviour
 	
 	private List<GameObject> beamobs;
 	private List<Direction> beamdirs;
-	private List<Direction> beamdirs2;
+	private List<Direction> beamups;
 	private List<Triple> beamposes;
 	
 	
@@ -61,7 +61,7 @@ public class Game : MonoBehaviour
 		
 		beamobs = new List<GameObject>();
 		beamdirs = new List<Direction>();
-		beamdirs2 = new List<Direction>();
+		beamups = new List<Direction>();
 		beamposes = new List<Triple>();
 		playerlength = inittraillength;
 		
@@ -188,14 +188,14 @@ public class Game : MonoBehaviour
 		{
 			this.beamposes.Add(this.playerpos);
 			this.beamdirs.Add(this.playerforward);
-			this.beamdirs2.Add(this.playerup);
+			this.beamups.Add(this.playerup);
 		}
 		// Drop the oldest cells until the trail holds at most playerlength entries.
 		while(this.beamposes.Count > this.playerlength)
 		{
 			this.beamposes.RemoveAt(0);
 			this.beamdirs.RemoveAt(0);
-			this.beamdirs2.RemoveAt(0);
+			this.beamups.RemoveAt(0);
 		}
 		// The newest entry is the head's own cell, so there is one beam fewer than entries; beam
 		// objects are only ever added, never removed.
@@ -210,7 +210,7 @@ public class Game : MonoBehaviour
 		{
 			Triple pos = this.beamposes[i];
 			Direction d = this.beamdirs[i];
-			Direction d2 = this.beamdirs2[i];
+			Direction d2 = this.beamups[i];
 			GameObject beamob = this.beamobs[i];
 			
 			Vector3 targetpos = this.PointToCoord(pos);
@@ -234,17 +234,17 @@ public class Game : MonoBehaviour
 		{
 			Triple pos = this.beamposes[i];
 			Direction d = this.beamdirs[i];
-			Direction d2 = this.beamdirs2[i];
+			Direction d2 = this.beamups[i];
 			
 			// Side axis of that segment, taken from its up and forward.
 			Direction d3 = d2.Cross(d);
 						
 			// Positions are compared after subtracting their ProjectOnto(d3) part; for d3 East,
 			// (3,4,5) and (7,4,5) both give (0,4,5) and count as a hit.
-			Triple headproj = pos - pos.ProjectOnto(d3);
+			Triple beamproj = pos - pos.ProjectOnto(d3);
 			Triple playerproj = playerpos - playerpos.ProjectOnto(d3);
 			
-			if(headproj.Equals(playerproj))
+			if(beamproj.Equals(playerproj))
 			{
 				dead = true;
 			}

@@ -347,16 +347,16 @@ public static class MyExtensions
 	
 	
 	/// <summary>
-	/// Turns the receiver a quarter turn about dir per step, via receiver × dir; -1 becomes 3. Up
-	/// around East once gives South; a receiver parallel to dir gives MAX for any positive amount.
+	/// Turns the receiver a quarter turn about axis per step, via receiver × axis; -1 becomes 3. Up
+	/// around East once gives South; a receiver parallel to axis gives MAX for any positive amount.
 	/// </summary>
-	public static Triple.Direction RotateAround(this Triple.Direction axis, Triple.Direction dir, int amount)
+	public static Triple.Direction RotateAround(this Triple.Direction dir, Triple.Direction axis, int amount)
 	{
 		for(; amount < 0; amount += 4);
-		Triple.Direction tmp = axis;
+		Triple.Direction tmp = dir;
 		for(int i = 0; i < amount; i++)
 		{
-			tmp = Triple.Cross(tmp.ToTriple(), dir.ToTriple()).ToDirection();			
+			tmp = Triple.Cross(tmp.ToTriple(), axis.ToTriple()).ToDirection();			
 		}
 		return tmp;
 	}

@@ -35,12 +35,12 @@ public struct Triple
 		
 		for(int j_ = 0; j_ < ry; j_++)
 		{
-			int newy = az; az = -ax;ax = newy;		
+			int newx = az; az = -ax;ax = newx;		
 		}
 		
 		for(int j_ = 0; j_ < rz; j_++)
 		{
-			int newx = ax; ax = -ay;ay = newx;		
+			int newy = ax; ax = -ay;ay = newy;		
 		}
 		
 		// Flip mirrors x after all rotations.
