@@ -39,11 +39,11 @@ public class Game : MonoBehaviour
 	
 	public Vector3 PointToCoord(Triple t)
 	{
-		return new Vector3((float)t.x + 0.5f, (float)t.y + 0.5f, (float)t.z + 0.5f);
+		return new Vector3(t.x + 0.5f, t.y + 0.5f, t.z + 0.5f);
 	}
 	public Vector3 PointToVector(Triple t)
 	{
-		return new Vector3((float)t.x, (float)t.y, (float)t.z);
+		return new Vector3(t.x, t.y, t.z);
 	}
 
 

@@ -415,7 +415,7 @@ public static class MyExtensions
 	public static Vector3 ToVector(this Triple.Direction dir)
 	{
 		Triple t = dir.ToTriple();
-		return new Vector3((float)t.x,(float)t.y,(float)t.z);
+		return new Vector3(t.x,t.y,t.z);
 	}
 	
 	public static float DistanceFromLine(this Vector3 p, Vector3 p1, Vector3 p2)

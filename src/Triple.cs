@@ -55,7 +55,7 @@ public struct Triple
 				
 	public Vector3 ToVector()
 	{
-		return new Vector3((float)x,(float)y,(float)z);
+		return new Vector3(x,y,z);
 	}
 	
 	public object Clone()
