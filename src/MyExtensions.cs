@@ -376,10 +376,7 @@ public static class MyExtensions
 
 	public static Triple.Direction ParallelTransport(this Triple.Direction v, Triple.Direction oldaxis, Triple.Direction newaxis)
 	{
-		Triple t = v.ToTriple();
-		Triple t2 = oldaxis.ToTriple();
-		Triple t3 = newaxis.ToTriple();
-		return t.ParallelTransport(t2,t3).ToDirection();
+		return v.ToTriple().ParallelTransport(oldaxis.ToTriple(), newaxis.ToTriple()).ToDirection();
 	}
 	
 	/// <summary>
@@ -387,10 +384,7 @@ public static class MyExtensions
 	/// </summary>
 	public static Triple.Direction Cross(this Triple.Direction a, Triple.Direction b)
 	{
-		Triple t1 = a.ToTriple();
-		Triple t2 = b.ToTriple();
-		Triple t3 = Triple.Cross(t1,t2);
-		return t3.ToDirection();
+		return Triple.Cross(a.ToTriple(), b.ToTriple()).ToDirection();
 	}
 	
 	//parallel transport on a grid along a given vector
